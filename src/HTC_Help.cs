@@ -133,7 +133,7 @@ public class HTC_Help : MonoBehaviour
 			if(player.GetComponent<CraneControls>())
 				player.GetComponent<CraneControls>().enabled = true;
 			plane.GetComponent<Pause>().enabled = true;
-			plane.GetComponent<LevelTimer>().enabled = true;
+			plane.GetComponent<HTC_Timer>().enabled = true;
 			HTC_Timer.startTimer = true;
 			SmoothFollowBB.show = true;
 			CraneCameraScript.show = true;

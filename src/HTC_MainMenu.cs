@@ -484,7 +484,7 @@ public class HTC_MainMenu : MonoBehaviour
 					GameObject.Find("AdCallerObject").GetComponent<AdCallerScript>().destroyBanner();
 					// Scene order matters: the game scene must sit directly after this menu in the
 					// build list.
-					LevelControl.currentState = 0;
+					HTC_LevelControl.currentState = 0;
 					Application.LoadLevel(Application.loadedLevel+1);
 				}
 			}

@@ -77,6 +77,11 @@ namespace UnityEngine
 
 		public static void Load(int index)
 		{
+			if (index < 0 || index >= scenes.Count)
+			{
+				Say("no scene " + index);
+				return;
+			}
 			loadedLevel = index;
 			Say("scene: " + index + " " + scenes[index].Key);
 			Load(scenes[index].Value);

@@ -90,7 +90,7 @@ namespace UnityEngine
 		static float Deg(float rad)
 		{
 			float d = rad * 57.29578f;
-			return d < 0 ? d + 360 : d;
+			return d < -0.005f ? d + 360 : Math.Max(d, 0);
 		}
 
 		public static Quaternion FromToRotation(Vector3 from, Vector3 to)

@@ -13,6 +13,10 @@ public static class Scenes
 		Engine.AddScene("MainMenu", MainMenu);
 		Engine.AddScene("Loading", Loading);
 		Engine.AddScene("Game", Game);
+		Engine.AddScene("Loading", Loading);
+		Engine.AddScene("Level_1", Hunt);
+		Engine.AddScene("Loading", Loading);
+		Engine.AddScene("Level_2", Hunt);
 	}
 
 	static GameObject Make (string name, Transform parent, float x, float y, float z)
@@ -215,5 +219,81 @@ public static class Scenes
 		LODcam lod = mainCamera.AddComponent<LODcam>();
 		lod.lodDistances[8] = 150;
 		lod.lodDistances[9] = 60;
+	}
+
+	/// <summary>
+	/// A hunt level. The gun's camera looks along +Z at the target deer 20 m away, which faces +X
+	/// and flees that way; a second deer walks 15 m to the left.
+	/// </summary>
+	static void Hunt ()
+	{
+		new GameObject("AccelerometerCalibrator").AddComponent<AccelerometerCalibrator>();
+		new GameObject("GAv3").AddComponent<GoogleAnalyticsV3>();
+		GameObject control = new GameObject("GamePlayControl");
+		control.AddComponent<AudioSource>();
+		GamePlayScript game = control.AddComponent<GamePlayScript>();
+		game.animalsToKill = 1;
+		game.blackBG = Art("blackBG");
+		game.runActiveFX = Sound("runActive");
+		game.levelClearFX = Sound("levelClear");
+		game.gameOverFX = Sound("gameOver");
+		game.pauseButtonT = new GameObject("PauseButton").AddComponent<GUITexture>();
+		game.pauseButtonT.texture = Art("pauseButton");
+		game.pauseButtonT.pixelInset = new Rect(Screen.width * 0.01f, Screen.height * 0.85f, Screen.height * 0.12f, Screen.height * 0.12f);
+		GameObject canvas = new GameObject("Canvas");
+		GameObject shotText = Engine.Prefab(Label("ShotText").gameObject);
+
+		GameObject gun = Make("GunCamera", null, 0, 1.5f, 0);
+		gun.AddComponent<Camera>();
+		gun.AddComponent<Gun>();
+
+		Deer("Deer1", true, 0, 20, 90, new[] { 3f, 20 }, new[] { 20f, 20, 40, 20 }, canvas, shotText);
+		Deer("Deer2", false, -15, 25, 0, new[] { -15f, 45, -13, 5 }, new[] { -30f, 40, -50, 60 }, canvas, shotText);
+	}
+
+	/// <summary>
+	/// A deer: points are given as x, z pairs; its last running point is an escape (FinalPoint).
+	/// </summary>
+	static void Deer (string name, bool target, float x, float z, float turn, float[] walk, float[] run, GameObject canvas, GameObject shotText)
+	{
+		GameObject deer = Make(name, null, x, 0, z);
+		deer.transform.rotation = Quaternion.Euler(0, turn, 0);
+		deer.AddComponent<NavMeshAgent>().speed = 2;
+		Animation clips = deer.AddComponent<Animation>();
+		foreach(string clip in new[] { "DeerIdle", "DeerWalk", "DeerLook", "DeerSprint", "DeerDeath", "DeerRunDeath", "DeerShot", "DeerTurnLeft", "DeerTurnRight" })
+			clips.AddClip(new AnimationClip(), clip);
+		deer.AddComponent<AudioSource>();
+		AnimalBehavior animal = deer.AddComponent<AnimalBehavior>();
+		animal.thisIsTarget = target;
+		animal.runningSpeed = 8;
+		animal.idlePose = new[] { "DeerIdle" };
+		animal.walkPose = new[] { "DeerWalk" };
+		animal.lookPose = new[] { "DeerLook" };
+		animal.runPose = new[] { "DeerSprint" };
+		animal.deathPose = new[] { "DeerDeath", "DeerRunDeath" };
+		animal.shotPose = new[] { "DeerShot" };
+		animal.turnLeftPose = new[] { "DeerTurnLeft" };
+		animal.turnRightPose = new[] { "DeerTurnRight" };
+		animal.runDeathPose = new[] { "DeerRunDeath" };
+		animal.cryFX = Sound("cry");
+		animal.dieFX = Sound("die");
+		animal.fallFX = Sound("fall");
+		animal.canvas = canvas;
+		animal.shotText = shotText;
+		animal.myBody = deer.AddComponent<CapsuleCollider>();
+		animal.myBody.center = new Vector3(0, 1, 0);
+		animal.myBody.radius = 0.7f;
+		animal.myBody.height = 2.6f;
+		animal.myHead = deer.AddComponent<SphereCollider>();
+		animal.myHead.center = new Vector3(0, 2.7f, 0);
+		animal.myHead.radius = 0.4f;
+		animal.shotTextPoints = new[] { Make(name + "ShotTextPoint", deer.transform, x, 4, z).transform };
+		animal.walkPoints = new Transform[walk.Length / 2];
+		for(int i = 0; i < walk.Length / 2; i++)
+			animal.walkPoints[i] = Make(name + "WalkPoint" + (i + 1), null, walk[2 * i], 0, walk[2 * i + 1]).transform;
+		animal.runningPoints = new Transform[run.Length / 2];
+		for(int i = 0; i < run.Length / 2; i++)
+			animal.runningPoints[i] = Make(name + "RunPoint" + (i + 1), null, run[2 * i], 0, run[2 * i + 1]).transform;
+		animal.runningPoints[run.Length / 2 - 1].gameObject.AddComponent<FinalPoint>();
 	}
 }

@@ -127,7 +127,7 @@ public class GamePlayScript : MonoBehaviour {
 				// become 0.02 and the saved maximum.
 				Time.fixedDeltaTime = 0.02f * Time.timeScale;
 				Time.maximumDeltaTime = Time.timeScale * initialMaxDeltaTime;
-				if(PlayerPrefs.GetString("Sound")!="OFF"){
+				if(PlayerPrefs.GetString("Sound")!="FALSE"){
 					AudioListener.volume=1;
 				}
 				pause=false;
@@ -137,7 +137,7 @@ public class GamePlayScript : MonoBehaviour {
 				Time.timeScale = 1.0f;
 				Time.fixedDeltaTime = 0.02f * Time.timeScale;
 				Time.maximumDeltaTime = Time.timeScale * initialMaxDeltaTime;
-				if(PlayerPrefs.GetString("Sound")!="OFF"){
+				if(PlayerPrefs.GetString("Sound")!="FALSE"){
 					AudioListener.volume=1;
 				}
 				pause=false;
@@ -150,7 +150,7 @@ public class GamePlayScript : MonoBehaviour {
 				Time.timeScale = 1.0f;
 				Time.fixedDeltaTime = 0.02f * Time.timeScale;
 				Time.maximumDeltaTime = Time.timeScale * initialMaxDeltaTime;
-				if(PlayerPrefs.GetString("Sound")!="OFF"){
+				if(PlayerPrefs.GetString("Sound")!="FALSE"){
 					AudioListener.volume=1;
 				}
 				pause=false;

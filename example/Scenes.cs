@@ -17,6 +17,8 @@ public static class Scenes
 		Engine.AddScene("Level_1", Hunt);
 		Engine.AddScene("Loading", Loading);
 		Engine.AddScene("Level_2", Hunt);
+		Engine.AddScene("Fire", Fire);
+		Engine.AddScene("Excavator", Excavator);
 	}
 
 	static GameObject Make (string name, Transform parent, float x, float y, float z)
@@ -295,5 +297,46 @@ public static class Scenes
 		for(int i = 0; i < run.Length / 2; i++)
 			animal.runningPoints[i] = Make(name + "RunPoint" + (i + 1), null, run[2 * i], 0, run[2 * i + 1]).transform;
 		animal.runningPoints[run.Length / 2 - 1].gameObject.AddComponent<FinalPoint>();
+	}
+
+	static ParticleEmitter Emitter (string name, Transform parent, float y, float emission, float size)
+	{
+		ParticleEmitter emitter = Make(name, parent, 0, y, 10).AddComponent<ParticleEmitter>();
+		emitter.minEmission = emission / 2;
+		emitter.maxEmission = emission;
+		emitter.maxSize = size;
+		return emitter;
+	}
+
+	/// <summary>
+	/// A fire 10 m ahead, and a hose tagged "Water" whose emitting spray overlaps it from the start.
+	/// </summary>
+	static void Fire ()
+	{
+		GameObject fire = Make("Fire", null, 0, 0, 10);
+		fire.AddComponent<AudioSource>();
+		Box(fire, 1.5f, 3, 3, 3, false);
+		FireScript script = fire.AddComponent<FireScript>();
+		script.outerCore = Emitter("OuterCore", fire.transform, 1, 80, 2).gameObject;
+		script.innerCore = Emitter("InnerCore", fire.transform, 1, 40, 1).gameObject;
+		script.smoke = Emitter("Smoke", fire.transform, 5, 20, 4).gameObject;
+		GameObject hose = Make("Hose", null, 0, 1, 7);
+		hose.tag = "Water";
+		hose.AddComponent<ParticleEmitter>();
+		Box(hose, 0, 1, 1, 4, true);
+	}
+
+	/// <summary>
+	/// The machine at the root, its three camera points, and the camera under it.
+	/// </summary>
+	static void Excavator ()
+	{
+		GameObject machine = new GameObject("Excavator");
+		GameObject cam = Make("ExcavCamera", machine.transform, 0, 5, -10);
+		cam.AddComponent<Camera>();
+		cam.AddComponent<ExcavCam>().excavCamPoints = new[] {
+			Make("CamPoint1", machine.transform, 0, 5, -10).transform,
+			Make("CamPoint2", machine.transform, 10, 4, 0).transform,
+			Make("CamPoint3", machine.transform, -6, 12, 6).transform };
 	}
 }

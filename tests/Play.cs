@@ -22,6 +22,7 @@ static class Play
 	{
 		Scenes.Register();
 		HTC_LevelControl.currentState = 0;
+		Pause.p = false;
 		prefs?.Invoke();
 		Engine.Load(scene);
 		Frames(1);

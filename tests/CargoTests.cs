@@ -18,25 +18,19 @@ public class CargoTests
 		return Engine.Find(name);
 	}
 
-	static void Tilt (float y, int frames)
-	{
-		Engine.acceleration = new Vector3(0, y, 0);
-		Play.Frames(frames);
-	}
-
 	// From the heli's start: over the first container, magnet open, down until it hangs.
 	static void HeliPicksUpTheFirstContainer ()
 	{
-		Tilt(-0.2f, 60);
-		Tilt(0, 60);
+		Play.Tilt(-0.2f, 60);
+		Play.Tilt(0, 60);
 		Play.Tap("MAGNET@");
 		Play.Hold("DOWN@", 40);
 	}
 
 	static void HeliFliesToTheFirstZone ()
 	{
-		Tilt(-0.3f, 90);
-		Tilt(0, 1);
+		Play.Tilt(-0.3f, 90);
+		Play.Tilt(0, 1);
 	}
 
 	// From the crane's start: down onto the first closed container, then left to the ship.
@@ -135,11 +129,11 @@ public class CargoTests
 	{
 		Level(2);
 		HeliController heli = Find("heli").GetComponent<HeliController>();
-		Tilt(-0.2f, 60);
-		Tilt(0, 60);
+		Play.Tilt(-0.2f, 60);
+		Play.Tilt(0, 60);
 		Play.Hold("DOWN@", 40);
 		Assert.Null(Find("Container1").transform.parent);
-		Tilt(0.5f, 15);
+		Play.Tilt(0.5f, 15);
 		Play.Tap("MAGNET@");
 		Assert.True(heli.magnetOpened && heli.currentSpeed < -5 && heli.transform.position.z > 9);
 		Play.Frames(30);
@@ -257,10 +251,10 @@ public class CargoTests
 	{
 		Level(2);
 		Find("heli").GetComponent<FlightOnHit>().Damage = 60;
-		Tilt(0.5f, 60);
+		Play.Tilt(0.5f, 60);
 		Assert.Equal(40, Find("heli").GetComponent<DamageManager>().HP);
-		Tilt(-0.5f, 60);
-		Tilt(0.5f, 120);
+		Play.Tilt(-0.5f, 60);
+		Play.Tilt(0.5f, 120);
 		Assert.Null(Engine.Find("heli"));
 		Assert.NotNull(Engine.Find("Explosion(Clone)"));
 		Assert.Contains("crash", Engine.sounds);
@@ -292,7 +286,7 @@ public class CargoTests
 	{
 		Level(2);
 		HeliController heli = Find("heli").GetComponent<HeliController>();
-		Tilt(-0.5f, 30);
+		Play.Tilt(-0.5f, 30);
 		Assert.Equal(-0.5f, AccelerometerCalibrator.CalliberatedInput.y);
 		Assert.True(heli.currentSpeed > 5);
 		AccelerometerCalibrator.Calliberate();

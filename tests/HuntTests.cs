@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -9,17 +8,11 @@ public class HuntTests
 		return Engine.Find(name).GetComponent<AnimalBehavior>();
 	}
 
-	static void Aim (float y, int frames)
-	{
-		Engine.acceleration = new Vector3(0, y, 0);
-		Play.Frames(frames);
-		Engine.acceleration = Vector3.zero;
-	}
-
 	// The gun starts on the target deer's body; this raises it onto the head.
 	static void AimAtTheHead ()
 	{
-		Aim(-0.5f, 7);
+		Play.Tilt(-0.5f, 7);
+		Play.Tilt(0, 0);
 	}
 
 	[Fact]
@@ -35,7 +28,8 @@ public class HuntTests
 		Play.Frames(30);
 		Assert.True(walker.transform.rotation.eulerAngles.y > heading + 5);
 
-		Aim(-1, 30);
+		Play.Tilt(-1, 30);
+		Play.Tilt(0, 0);
 		Play.Tap("FIRE@");
 		Play.Frames(3);
 		Assert.Equal(2, Deer("Deer1").state);
@@ -52,7 +46,8 @@ public class HuntTests
 	public void EscapeDoesNotFailWhileShootingIsNotAllowed ()
 	{
 		Play.Start("Level_1");
-		Aim(-1, 30);
+		Play.Tilt(-1, 30);
+		Play.Tilt(0, 0);
 		Play.Tap("FIRE@");
 		Gun.allowShoot = false;
 		Play.Frames(200);

@@ -34,6 +34,13 @@ static class Play
 		Assert.DoesNotContain(Engine.events, e => e.StartsWith("exception"));
 	}
 
+	/// <summary>The device tilted forward or back (y) from now on, for the frames given.</summary>
+	public static void Tilt (float y, int frames)
+	{
+		Engine.acceleration = new Vector3(0, y, 0);
+		Frames(frames);
+	}
+
 	public static void Tap (string name)
 	{
 		Assert.True(Engine.Tap(name), name + " is not on screen");

@@ -301,7 +301,7 @@ public static class Scenes
 
 	static ParticleEmitter Emitter (string name, Transform parent, float y, float emission, float size)
 	{
-		ParticleEmitter emitter = Make(name, parent, 0, y, 10).AddComponent<ParticleEmitter>();
+		ParticleEmitter emitter = Make(name, parent, parent.position.x, y, parent.position.z).AddComponent<ParticleEmitter>();
 		emitter.minEmission = emission / 2;
 		emitter.maxEmission = emission;
 		emitter.maxSize = size;

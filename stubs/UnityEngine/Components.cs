@@ -53,12 +53,13 @@ namespace UnityEngine
 		public void Play()
 		{
 			playing = true;
-			Engine.sounds.Add(clip ? clip.name : "none");
+			Note(clip);
 		}
 
 		public void Stop() { playing = false; }
-		public void PlayOneShot(AudioClip clip) { Engine.sounds.Add(clip ? clip.name : "none"); }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Engine.sounds.Add(clip ? clip.name : "none"); }
+		public void PlayOneShot(AudioClip clip) { Note(clip); }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Note(clip); }
+		static void Note(AudioClip clip) { Engine.sounds.Add(clip ? clip.name : "none"); }
 	}
 
 	public enum PlayMode { StopSameLayer, StopAll }

@@ -73,7 +73,9 @@ namespace UnityEngine
 		/// <summary>Adds a scene to the build list; build makes its objects.</summary>
 		public static void AddScene(string name, Action build) { scenes.Add(new KeyValuePair<string, Action>(name, build)); }
 
-		public static void Load(string name) { Load(scenes.FindIndex(s => s.Key == name)); }
+		public static void Load(string name) { Load(SceneIndex(name)); }
+
+		internal static int SceneIndex(string name) { return scenes.FindIndex(s => s.Key == name); }
 
 		public static void Load(int index)
 		{

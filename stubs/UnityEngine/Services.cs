@@ -10,7 +10,7 @@ namespace UnityEngine
 		public static int loadedLevel { get { return Engine.loadedLevel; } }
 		public static string loadedLevelName { get { return Engine.scenes[Engine.loadedLevel].Key; } }
 		public static void LoadLevel(int index) { Engine.pendingLoad = index; }
-		public static void LoadLevel(string name) { Engine.pendingLoad = Engine.scenes.FindIndex(s => s.Key == name); }
+		public static void LoadLevel(string name) { Engine.pendingLoad = Engine.SceneIndex(name); }
 		public static void LoadLevelAsync(int index) { LoadLevel(index); }
 		public static void OpenURL(string url) { Engine.Say("open url: " + url); }
 

@@ -13,9 +13,9 @@ public static class Scenes
 		Engine.AddScene("MainMenu", MainMenu);
 		Engine.AddScene("Loading", Loading);
 		Engine.AddScene("Game", Game);
-		Engine.AddScene("Loading", Loading);
+		Engine.AddScene("Loading", HuntLoading);
 		Engine.AddScene("Level_1", Hunt);
-		Engine.AddScene("Loading", Loading);
+		Engine.AddScene("Loading", HuntLoading);
 		Engine.AddScene("Level_2", Hunt);
 		Engine.AddScene("Fire", Fire);
 		Engine.AddScene("Excavator", Excavator);
@@ -89,6 +89,11 @@ public static class Scenes
 		loading.missionText = Label("MissionText").gameObject;
 		loading.timeLimit = Label("TimeLimit");
 		loading.missionObjectives = Label("MissionObjectives");
+	}
+
+	static void HuntLoading ()
+	{
+		new GameObject("LoadingScript").AddComponent<LoadingScript>().missionObjective = Label("MissionObjective");
 	}
 
 	/// <summary>

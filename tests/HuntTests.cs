@@ -71,7 +71,11 @@ public class HuntTests
 		Assert.True(GamePlayScript.levelClear && Play.Shows("HUNT COMPLETED"));
 		Assert.Equal("TRUE", PlayerPrefs.GetString("UnlockedLevel2"));
 		Play.Tap("NEXT");
+		Play.Frames(1);
 		Assert.Equal(5, Application.loadedLevel);
+		Assert.True(Play.Shows("HUNT DOWN THE RARE BROWN DEER"));
+		Play.Frames(185);
+		Assert.Equal("Level_2", Play.Scene);
 	}
 
 	[Fact]

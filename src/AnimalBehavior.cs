@@ -180,8 +180,8 @@ public class AnimalBehavior : MonoBehaviour
 				{
 					this.agent.speed = (float)this.runningSpeed;
 				}
-				base.animation[this.currentAnimation].speed = 1f;
 			}
+			base.animation[this.currentAnimation].speed = 1f;
 		}
 		// Health above zero is checked so that dead animals never re-enter the flee states.
 		if (AnimalBehavior.gunFire && !this.run && this.health > 0)
@@ -345,6 +345,10 @@ public class AnimalBehavior : MonoBehaviour
 		case 6:
 		{
 			float num2 = Vector3.Angle(this.walkPoints[this.walkIndex].position - base.transform.position, base.transform.forward);
+			if (Vector3.Cross(base.transform.forward, this.walkPoints[this.walkIndex].position - base.transform.position).y < 0f)
+			{
+				num2 = 360f - num2;
+			}
 			// Within 45 degrees of the walk point, the animal resumes walking, or fleeing if
 			// already running.
 			if ((num2 >= 0f && num2 <= 45f) || (num2 >= 315f && num2 <= 360f))
@@ -379,11 +383,11 @@ public class AnimalBehavior : MonoBehaviour
 			{
 				if (num2 > 45f && num2 <= 180f)
 				{
-					base.transform.Rotate(new Vector3(0f, 20f * Time.fixedDeltaTime, 0f));
+					base.transform.Rotate(new Vector3(0f, 20f * Time.deltaTime, 0f));
 				}
 				else
 				{
-					base.transform.Rotate(new Vector3(0f, -20f * Time.fixedDeltaTime, 0f));
+					base.transform.Rotate(new Vector3(0f, -20f * Time.deltaTime, 0f));
 				}
 			}
 			break;

@@ -27,6 +27,14 @@ public class HuntTests
 		float heading = walker.transform.rotation.eulerAngles.y;
 		Play.Frames(30);
 		Assert.True(walker.transform.rotation.eulerAngles.y > heading + 5);
+		// A walk point on its left turns it left, the short way.
+		Play.Start("Level_1");
+		walker = Deer("Deer2");
+		walker.walkPoints[1].position = new Vector3(-17, 0, 5);
+		for(int i = 0; i < 600 && walker.state != 6; i++)
+			Play.Frames(1);
+		Play.Frames(30);
+		Assert.True(walker.transform.forward.x < -0.1f);
 
 		Play.Tilt(-1, 30);
 		Play.Tilt(0, 0);
@@ -126,6 +134,17 @@ public class HuntTests
 		Assert.False(AnimalBehavior.stop);
 		Play.Frames(60);
 		Assert.NotEqual(held, walker.transform.position);
+		// A dead deer's fall, frozen with the rest, goes on once a hit ends the freeze.
+		Play.Start("Level_1");
+		walker = Deer("Deer2");
+		walker.health = 0;
+		walker.GotHit("HEAD SHOT", "Head");
+		Play.Frames(2);
+		Deer("Deer1").Stop();
+		Play.Frames(30);
+		Play.Tap("FIRE@");
+		Play.Frames(30);
+		Assert.Contains("fall", Engine.sounds);
 	}
 
 	[Fact]

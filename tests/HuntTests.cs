@@ -27,14 +27,6 @@ public class HuntTests
 		float heading = walker.transform.rotation.eulerAngles.y;
 		Play.Frames(30);
 		Assert.True(walker.transform.rotation.eulerAngles.y > heading + 5);
-		// A walk point on its left turns it left, the short way.
-		Play.Start("Level_1");
-		walker = Deer("Deer2");
-		walker.walkPoints[1].position = new Vector3(-17, 0, 5);
-		for(int i = 0; i < 600 && walker.state != 6; i++)
-			Play.Frames(1);
-		Play.Frames(30);
-		Assert.True(walker.transform.forward.x < -0.1f);
 
 		Play.Tilt(-1, 30);
 		Play.Tilt(0, 0);
@@ -48,6 +40,14 @@ public class HuntTests
 		Assert.True(GamePlayScript.gameOver && Play.Shows("FAILED"));
 		Play.Tap("RESTART");
 		Assert.Equal(3, Application.loadedLevel);
+		// A walk point on its left turns it left, the short way.
+		Play.Start("Level_1");
+		walker = Deer("Deer2");
+		walker.walkPoints[1].position = new Vector3(-17, 0, 5);
+		for(int i = 0; i < 600 && walker.state != 6; i++)
+			Play.Frames(1);
+		Play.Frames(30);
+		Assert.True(walker.transform.forward.x < -0.1f);
 	}
 
 	[Fact]

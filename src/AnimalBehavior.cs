@@ -138,7 +138,7 @@ public class AnimalBehavior : MonoBehaviour
 			this.animationStarted = false;
 			this.state = 3;
 			this.run = true;
-			this.agent.speed = (float)this.runningSpeed;
+			this.agent.speed = this.runningSpeed;
 		}
 	}
 
@@ -178,7 +178,7 @@ public class AnimalBehavior : MonoBehaviour
 				}
 				else
 				{
-					this.agent.speed = (float)this.runningSpeed;
+					this.agent.speed = this.runningSpeed;
 				}
 			}
 			base.animation[this.currentAnimation].speed = 1f;
@@ -189,7 +189,7 @@ public class AnimalBehavior : MonoBehaviour
 			this.animationStarted = false;
 			this.state = 2;
 			this.run = true;
-			this.agent.speed = (float)this.runningSpeed;
+			this.agent.speed = this.runningSpeed;
 		}
 		switch (this.state)
 		{
@@ -217,10 +217,10 @@ public class AnimalBehavior : MonoBehaviour
 			break;
 		case 1:
 		{
-			float num = Vector3.Angle(this.walkPoints[this.walkIndex].position - base.transform.position, base.transform.forward);
+			float angle = Vector3.Angle(this.walkPoints[this.walkIndex].position - base.transform.position, base.transform.forward);
 			// A walk point more than 90 degrees off forward sends the animal to state 6 to turn
 			// first.
-			if (num > 90f && num < 270f)
+			if (angle > 90f && angle < 270f)
 			{
 				this.animationStarted = false;
 				this.state = 6;
@@ -294,15 +294,13 @@ public class AnimalBehavior : MonoBehaviour
 				}
 				else
 				{
-					bool flag = false;
 					this.runIndex++;
 					// Running past the last point without a FinalPoint just removes the animal.
 					if (this.runIndex >= this.runningPoints.Length)
 					{
-						flag = true;
 						UnityEngine.Object.Destroy(base.gameObject);
 					}
-					if (!flag)
+					else
 					{
 						this.agent.SetDestination(this.runningPoints[this.runIndex].position);
 					}
@@ -344,14 +342,14 @@ public class AnimalBehavior : MonoBehaviour
 			break;
 		case 6:
 		{
-			float num2 = Vector3.Angle(this.walkPoints[this.walkIndex].position - base.transform.position, base.transform.forward);
+			float angle = Vector3.Angle(this.walkPoints[this.walkIndex].position - base.transform.position, base.transform.forward);
 			if (Vector3.Cross(base.transform.forward, this.walkPoints[this.walkIndex].position - base.transform.position).y < 0f)
 			{
-				num2 = 360f - num2;
+				angle = 360f - angle;
 			}
 			// Within 45 degrees of the walk point, the animal resumes walking, or fleeing if
 			// already running.
-			if ((num2 >= 0f && num2 <= 45f) || (num2 >= 315f && num2 <= 360f))
+			if ((angle >= 0f && angle <= 45f) || (angle >= 315f && angle <= 360f))
 			{
 				if (!this.run)
 				{
@@ -368,7 +366,7 @@ public class AnimalBehavior : MonoBehaviour
 			if (!this.animationStarted)
 			{
 				this.animationStarted = true;
-				if (num2 > 45f && num2 <= 180f)
+				if (angle > 45f && angle <= 180f)
 				{
 					this.currentAnimation = this.turnRightPose[UnityEngine.Random.Range(0, this.turnRightPose.Length)];
 					base.animation.CrossFade(this.currentAnimation, 0.2f, PlayMode.StopAll);
@@ -381,7 +379,7 @@ public class AnimalBehavior : MonoBehaviour
 			}
 			if (this.animationStarted)
 			{
-				if (num2 > 45f && num2 <= 180f)
+				if (angle > 45f && angle <= 180f)
 				{
 					base.transform.Rotate(new Vector3(0f, 20f * Time.deltaTime, 0f));
 				}
@@ -419,7 +417,7 @@ public class AnimalBehavior : MonoBehaviour
 				this.animationStarted = false;
 				this.state = 4;
 				this.run = true;
-				this.agent.speed = (float)this.runningSpeed;
+				this.agent.speed = this.runningSpeed;
 			}
 		}
 		else
@@ -447,7 +445,7 @@ public class AnimalBehavior : MonoBehaviour
 			if (this.thisIsTarget)
 			{
 				// Target counting: both flags count any kill. Only bodyShot needs a "Body" hit.
-				// Only headShot needs a "Head" hit. Neither flag never counts.
+				// Only headShot needs a "Head" hit. With neither flag, no kill counts.
 				if (this.headShot && this.bodyShot)
 				{
 					GamePlayScript.targetNumber--;
@@ -468,15 +466,15 @@ public class AnimalBehavior : MonoBehaviour
 			this.myHead.enabled = false;
 			this.myBody.enabled = false;
 			// The int Range gives a 7 to 10 second delay before removal.
-			UnityEngine.Object.Destroy(base.gameObject, (float)UnityEngine.Random.Range(7, 11));
+			UnityEngine.Object.Destroy(base.gameObject, UnityEngine.Random.Range(7, 11));
 		}
 		// The hit label shows on every call, lethal or not, and lasts 1.5 seconds under the
 		// canvas.
-		Transform position = this.shotTextPoints[UnityEngine.Random.Range(0, this.shotTextPoints.Length)];
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.shotText, position.position, position.rotation);
-		gameObject.GetComponent<Text>().text = shot;
-		gameObject.transform.parent = this.canvas.transform;
-		UnityEngine.Object.Destroy(gameObject, 1.5f);
+		Transform textPoint = this.shotTextPoints[UnityEngine.Random.Range(0, this.shotTextPoints.Length)];
+		GameObject label = (GameObject)UnityEngine.Object.Instantiate(this.shotText, textPoint.position, textPoint.rotation);
+		label.GetComponent<Text>().text = shot;
+		label.transform.parent = this.canvas.transform;
+		UnityEngine.Object.Destroy(label, 1.5f);
 	}
 
 	private void Cry()

@@ -34,8 +34,8 @@ public class CraneCameraScript : MonoBehaviour
 		this.camPos = 0;
 		// Rects are in GUI space (y from top) and sized from Screen.width so they stay square. At
 		// 1280x720 the normal rect is 1088,18 at 128 px; the pressed rect is 1072,9 at 160 px.
-		this.camRectN = new Rect((float)Screen.width * 0.85f, (float)Screen.height * 0.025f, (float)Screen.width * 0.10f, (float)Screen.width * 0.10f);
-		this.camRectP = new Rect((float)Screen.width * 0.8375f, (float)Screen.height * 0.0125f, (float)Screen.width * 0.125f, (float)Screen.width * 0.125f);
+		this.camRectN = new Rect(Screen.width * 0.85f, Screen.height * 0.025f, Screen.width * 0.10f, Screen.width * 0.10f);
+		this.camRectP = new Rect(Screen.width * 0.8375f, Screen.height * 0.0125f, Screen.width * 0.125f, Screen.width * 0.125f);
 		this.camRect = this.camRectN;
 	}
 
@@ -49,7 +49,7 @@ public class CraneCameraScript : MonoBehaviour
 		foreach (Touch touch in Input.touches)
 		{
 			// Touch y is counted from the bottom, so it is flipped to match GUI rects.
-			Vector2 point = new Vector2(touch.position.x, (float)Screen.height - touch.position.y);
+			Vector2 point = new Vector2(touch.position.x, Screen.height - touch.position.y);
 			if (this.camRect.Contains(point))
 			{
 				this.camRect = this.camRectP;

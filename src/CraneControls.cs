@@ -87,17 +87,17 @@ public class CraneControls : MonoBehaviour
 		this.movementVal = 0f;
 		// Button sizes come from Screen.height, so they stay square. At 1280x720, left is 32,540
 		// at 144 px normal and 16,531 at 162 px pressed.
-		this.leftRectN = new Rect((float)Screen.width * 0.025f, (float)Screen.height * 0.75f, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f);
-		this.leftRectP = new Rect((float)Screen.width * 0.0125f, (float)Screen.height * 0.7375f, (float)Screen.height * 0.225f, (float)Screen.height * 0.225f);
+		this.leftRectN = new Rect(Screen.width * 0.025f, Screen.height * 0.75f, Screen.height * 0.2f, Screen.height * 0.2f);
+		this.leftRectP = new Rect(Screen.width * 0.0125f, Screen.height * 0.7375f, Screen.height * 0.225f, Screen.height * 0.225f);
 		this.leftRect = this.leftRectN;
-		this.rightRectN = new Rect((float)Screen.width * 0.2f, (float)Screen.height * 0.75f, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f);
-		this.rightRectP = new Rect((float)Screen.width * 0.1875f, (float)Screen.height * 0.7375f, (float)Screen.height * 0.225f, (float)Screen.height * 0.225f);
+		this.rightRectN = new Rect(Screen.width * 0.2f, Screen.height * 0.75f, Screen.height * 0.2f, Screen.height * 0.2f);
+		this.rightRectP = new Rect(Screen.width * 0.1875f, Screen.height * 0.7375f, Screen.height * 0.225f, Screen.height * 0.225f);
 		this.rightRect = this.rightRectN;
-		this.upRectN = new Rect((float)Screen.width * 0.675f, (float)Screen.height * 0.75f, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f);
-		this.upRectP = new Rect((float)Screen.width * 0.6625f, (float)Screen.height * 0.7375f, (float)Screen.height * 0.225f, (float)Screen.height * 0.225f);
+		this.upRectN = new Rect(Screen.width * 0.675f, Screen.height * 0.75f, Screen.height * 0.2f, Screen.height * 0.2f);
+		this.upRectP = new Rect(Screen.width * 0.6625f, Screen.height * 0.7375f, Screen.height * 0.225f, Screen.height * 0.225f);
 		this.upRect = this.upRectN;
-		this.downRectN = new Rect((float)Screen.width * 0.85f, (float)Screen.height * 0.75f, (float)Screen.height * 0.2f, (float)Screen.height * 0.2f);
-		this.downRectP = new Rect((float)Screen.width * 0.8375f, (float)Screen.height * 0.7375f, (float)Screen.height * 0.225f, (float)Screen.height * 0.225f);
+		this.downRectN = new Rect(Screen.width * 0.85f, Screen.height * 0.75f, Screen.height * 0.2f, Screen.height * 0.2f);
+		this.downRectP = new Rect(Screen.width * 0.8375f, Screen.height * 0.7375f, Screen.height * 0.225f, Screen.height * 0.225f);
 		this.downRect = this.downRectN;
 	}
 
@@ -117,7 +117,7 @@ public class CraneControls : MonoBehaviour
 		}
 		foreach (Touch touch in Input.touches)
 		{
-			Vector2 point = new Vector2(touch.position.x, (float)Screen.height - touch.position.y);
+			Vector2 point = new Vector2(touch.position.x, Screen.height - touch.position.y);
 			// Only held or moving touches drive the crane. A touch in its Began frame does nothing
 			// yet.
 			if (touch.phase == TouchPhase.Stationary || touch.phase == TouchPhase.Moved)

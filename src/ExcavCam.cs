@@ -40,8 +40,8 @@ public class ExcavCam : MonoBehaviour {
 		foreach(Touch touch in Input.touches){
 			// Touch y is measured from the bottom, while GUI rects are measured from the top, so y
 			// is flipped before the hit test.
-			Vector2 Touch = new Vector2(touch.position.x, Screen.height - touch.position.y);
-			if(camRect.Contains(Touch) && touch.phase == TouchPhase.Ended && !Pause.p && show){
+			Vector2 point = new Vector2(touch.position.x, Screen.height - touch.position.y);
+			if(camRect.Contains(point) && touch.phase == TouchPhase.Ended && !Pause.p && show){
 				camPos++;
 				if(camPos>=3)
 				camPos=0;

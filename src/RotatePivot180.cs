@@ -15,11 +15,11 @@ public class RotatePivot180 : MonoBehaviour
 		// are not turned.
 		Mesh mesh = base.GetComponent<MeshFilter>().mesh;
 		Vector3[] vertices = mesh.vertices;
-		int num = 0;
-		while (num < vertices.Length)
+		int i = 0;
+		while (i < vertices.Length)
 		{
-			vertices[num] = this.Rotation * vertices[num];
-			num++;
+			vertices[i] = this.Rotation * vertices[i];
+			i++;
 			mesh.vertices = vertices;
 			mesh.RecalculateNormals();
 		}

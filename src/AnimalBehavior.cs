@@ -342,8 +342,9 @@ public class AnimalBehavior : MonoBehaviour
 			break;
 		case 6:
 		{
-			float angle = Vector3.Angle(this.walkPoints[this.walkIndex].position - base.transform.position, base.transform.forward);
-			if (Vector3.Cross(base.transform.forward, this.walkPoints[this.walkIndex].position - base.transform.position).y < 0f)
+			Vector3 toWalkPoint = this.walkPoints[this.walkIndex].position - base.transform.position;
+			float angle = Vector3.Angle(toWalkPoint, base.transform.forward);
+			if (Vector3.Cross(base.transform.forward, toWalkPoint).y < 0f)
 			{
 				angle = 360f - angle;
 			}
